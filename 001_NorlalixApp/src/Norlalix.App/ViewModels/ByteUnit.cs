@@ -1,0 +1,7 @@
+namespace Norlalix.App.ViewModels;
+
+public enum ByteUnit
+{
+    Kilobytes,
+    Megabytes,
+}

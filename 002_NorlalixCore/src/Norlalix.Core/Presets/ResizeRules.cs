@@ -1,0 +1,141 @@
+using System.Text.Json.Serialization;
+
+namespace Norlalix.Core.Presets;
+
+public sealed class ResizeRules
+{
+    [JsonPropertyName("upscale")]
+    public required bool Upscale { get; init; }
+
+    [JsonPropertyName("aspectRatio")]
+    public required string AspectRatio { get; init; }
+
+    [JsonPropertyName("longEdge")]
+    public required string LongEdge { get; init; }
+
+    [JsonPropertyName("fit")]
+    public required string Fit { get; init; }
+
+    [JsonPropertyName("order")]
+    public required string Order { get; init; }
+}
+
+public sealed class MetadataRules
+{
+    [JsonPropertyName("alwaysKeep")]
+    public required IReadOnlyList<string> AlwaysKeep { get; init; }
+
+    [JsonPropertyName("optionalKeep")]
+    public IReadOnlyList<string>? OptionalKeep { get; init; }
+
+    [JsonPropertyName("alwaysRemove")]
+    public IReadOnlyList<string>? AlwaysRemove { get; init; }
+
+    [JsonPropertyName("orientationTag")]
+    public OrientationTagRules? OrientationTag { get; init; }
+}
+
+public sealed class OrientationTagRules
+{
+    // Nullable rather than defaulted: a preset file that omits the key must fail validation
+    // instead of silently reading as some other value.
+    [JsonPropertyName("normaliseTo")]
+    public int? NormaliseTo { get; init; }
+
+    [JsonPropertyName("whenRotating")]
+    public string? WhenRotating { get; init; }
+}
+
+public sealed class TargetSizeRules
+{
+    [JsonPropertyName("unit")]
+    public required string Unit { get; init; }
+
+    [JsonPropertyName("tolerancePercent")]
+    public required double TolerancePercent { get; init; }
+
+    [JsonPropertyName("maxIterations")]
+    public required int MaxIterations { get; init; }
+
+    [JsonPropertyName("bounds")]
+    public required IReadOnlyDictionary<string, TargetSizeBound> Bounds { get; init; }
+
+    [JsonPropertyName("floorBelowTargetIs")]
+    public string? FloorBelowTargetIs { get; init; }
+}
+
+public sealed class TargetSizeBound
+{
+    // Null is meaningful here: PNG has no lossy quality search, so a missing bound must not
+    // become a fabricated zero or one.
+    [JsonPropertyName("min")]
+    public int? Min { get; init; }
+
+    [JsonPropertyName("max")]
+    public int? Max { get; init; }
+
+    [JsonPropertyName("default")]
+    public int? Default { get; init; }
+}
+
+public sealed class DecodeRules
+{
+    [JsonPropertyName("maxInputMegapixels")]
+    public required long MaxInputMegapixels { get; init; }
+
+    [JsonPropertyName("maxInputBytes")]
+    public required long MaxInputBytes { get; init; }
+
+    [JsonPropertyName("onExceeded")]
+    public required string OnExceeded { get; init; }
+}
+
+public sealed class ColorManagementRules
+{
+    [JsonPropertyName("preserveIccProfile")]
+    public required bool PreserveIccProfile { get; init; }
+
+    [JsonPropertyName("fallbackWhenProfileCannotBeRead")]
+    public string? FallbackWhenProfileCannotBeRead { get; init; }
+
+    [JsonPropertyName("convertWideGamutTo")]
+    public string? ConvertWideGamutTo { get; init; }
+}
+
+public sealed class ConvertRules
+{
+    [JsonPropertyName("defaultOutputFormat")]
+    public required string DefaultOutputFormat { get; init; }
+
+    [JsonPropertyName("allowedOutputFormats")]
+    public required IReadOnlyList<string> AllowedOutputFormats { get; init; }
+
+    [JsonPropertyName("transparencyDrop")]
+    public string? TransparencyDrop { get; init; }
+}
+
+public sealed class OutputRules
+{
+    [JsonPropertyName("namingPattern")]
+    public required string NamingPattern { get; init; }
+
+    [JsonPropertyName("namingPlaceholders")]
+    public IReadOnlyDictionary<string, string>? NamingPlaceholders { get; init; }
+
+    [JsonPropertyName("invalidCharactersReplaceWith")]
+    public string? InvalidCharactersReplaceWith { get; init; }
+
+    [JsonPropertyName("collisionSuffixPattern")]
+    public string? CollisionSuffixPattern { get; init; }
+
+    [JsonPropertyName("overwrite")]
+    public bool Overwrite { get; init; }
+
+    [JsonPropertyName("neverLarger")]
+    public required NeverLargerRules NeverLarger { get; init; }
+
+    // Optional: an absent Reporting (or an absent Statuses inside it) is how a file predating
+    // 1.1.0 reads, which is exactly the case Validate must refuse rather than defaulted.
+    [JsonPropertyName("reporting")]
+    public ReportingRules? Reporting { get; init; }
+}
