@@ -22,3 +22,8 @@ public interface IRawCmykSource
 {
     Task<RawCmykFrame?> TryReadAsync(Stream source, CancellationToken cancellationToken);
 }
+
+/// <summary>
+/// The C, M, Y and K samples of one frame, four bytes a pixel, uninverted.
+/// </summary>
+public sealed record RawCmykFrame(int Width, int Height, ReadOnlyMemory<byte> Samples);

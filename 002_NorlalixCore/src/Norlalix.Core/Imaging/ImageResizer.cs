@@ -260,7 +260,7 @@ public sealed class ImageResizer : IImageResizer
             // Background channels in the pixel format's channel order.
             var backgroundChannels = sixteenBit
                 ? new[] { (bgra ? background.B : background.R) * 257, background.G * 257, (bgra ? background.R : background.B) * 257 }
-                : new[] { bgra ? background.B : background.R, background.G, bgra ? background.R : background.B };
+                : new int[] { bgra ? background.B : background.R, background.G, bgra ? background.R : background.B };
 
             for (var y = 0; y < source.PixelHeight; y++)
             {

@@ -1,3 +1,4 @@
+using System.Text.Json;
 using System.Text.Json.Serialization;
 
 namespace Norlalix.Core.Presets;
@@ -95,6 +96,64 @@ public sealed class Preset
 
     [JsonPropertyName("avif")]
     public required AvifSettings Avif { get; init; }
+}
+
+public sealed class JpegSettings
+{
+    /// <summary>A fraction, 0 to 1.</summary>
+    [JsonPropertyName("quality")]
+    public required double Quality { get; init; }
+
+    [JsonPropertyName("chromaSubsampling")]
+    public ChromaSubsampling ChromaSubsampling { get; init; }
+
+    [JsonPropertyName("progressive")]
+    public bool Progressive { get; init; }
+}
+
+public sealed class PngSettings
+{
+    [JsonPropertyName("effort")]
+    public int Effort { get; init; }
+
+    [JsonPropertyName("interlace")]
+    public bool Interlace { get; init; }
+
+    [JsonPropertyName("lossyIfLicensed")]
+    public JsonElement? LossyIfLicensed { get; init; }
+}
+
+public sealed class WebpSettings
+{
+    [JsonPropertyName("quality")]
+    public required int Quality { get; init; }
+
+    [JsonPropertyName("lossless")]
+    public bool Lossless { get; init; }
+
+    [JsonPropertyName("method")]
+    public int Method { get; init; }
+
+    [JsonPropertyName("alphaQuality")]
+    public int AlphaQuality { get; init; } = 100;
+
+    [JsonPropertyName("exact")]
+    public bool Exact { get; init; }
+}
+
+public sealed class AvifSettings
+{
+    [JsonPropertyName("quality")]
+    public required int Quality { get; init; }
+
+    [JsonPropertyName("speed")]
+    public int Speed { get; init; }
+
+    [JsonPropertyName("chromaSubsampling")]
+    public ChromaSubsampling ChromaSubsampling { get; init; }
+
+    [JsonPropertyName("bitDepth")]
+    public int BitDepth { get; init; } = 8;
 }
 
 public sealed class NeverLargerRules

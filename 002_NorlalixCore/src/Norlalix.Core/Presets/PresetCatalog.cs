@@ -36,6 +36,7 @@ public enum ImageFormat
     Bmp = 6,
     Tiff = 7,
     Heic = 8,
+    Keep = 9,
 }
 
 public enum PixelLayout

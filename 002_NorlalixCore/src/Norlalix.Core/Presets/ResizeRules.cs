@@ -18,6 +18,10 @@ public sealed class ResizeRules
 
     [JsonPropertyName("order")]
     public required string Order { get; init; }
+
+    /// <summary>The resize modes offered, by id: <c>width</c>, <c>height</c>, <c>longest-edge</c>, <c>percentage</c>, <c>exact-crop</c>.</summary>
+    [JsonPropertyName("modes")]
+    public IReadOnlyList<string>? Modes { get; init; }
 }
 
 public sealed class MetadataRules
@@ -33,6 +37,10 @@ public sealed class MetadataRules
 
     [JsonPropertyName("orientationTag")]
     public OrientationTagRules? OrientationTag { get; init; }
+
+    /// <summary>Optional metadata is stripped even when the job does not ask.</summary>
+    [JsonPropertyName("stripByDefault")]
+    public bool StripByDefault { get; init; }
 }
 
 public sealed class OrientationTagRules
@@ -58,24 +66,59 @@ public sealed class TargetSizeRules
     public required int MaxIterations { get; init; }
 
     [JsonPropertyName("bounds")]
-    public required IReadOnlyDictionary<string, TargetSizeBound> Bounds { get; init; }
+    public required IReadOnlyDictionary<string, TargetSizeBounds> Bounds { get; init; }
 
     [JsonPropertyName("floorBelowTargetIs")]
     public string? FloorBelowTargetIs { get; init; }
+
+    /// <summary>Per spec id, a cap that can only lower <see cref="MaxIterations"/>.</summary>
+    [JsonPropertyName("iterationCapByFormat")]
+    public IReadOnlyDictionary<string, int>? IterationCapByFormat { get; init; }
+
+    [JsonPropertyName("onFloorReached")]
+    public FloorReachedRules? OnFloorReached { get; init; }
+
+    [JsonPropertyName("budget")]
+    public required TargetSizeBudget Budget { get; init; }
 }
 
-public sealed class TargetSizeBound
+public sealed class TargetSizeBounds
 {
     // Null is meaningful here: PNG has no lossy quality search, so a missing bound must not
     // become a fabricated zero or one.
-    [JsonPropertyName("min")]
-    public int? Min { get; init; }
+    [JsonPropertyName("floor")]
+    public double? Floor { get; init; }
 
-    [JsonPropertyName("max")]
-    public int? Max { get; init; }
+    [JsonPropertyName("ceiling")]
+    public double? Ceiling { get; init; }
 
-    [JsonPropertyName("default")]
-    public int? Default { get; init; }
+    [JsonPropertyName("step")]
+    public double? Step { get; init; }
+}
+
+public sealed class FloorReachedRules
+{
+    /// <summary>Filled with <c>{actualSize}</c> and <c>{budgetSize}</c>.</summary>
+    [JsonPropertyName("messageTemplate")]
+    public string? MessageTemplate { get; init; }
+}
+
+/// <summary>
+/// The byte sizes a Target Size is counted in.
+/// </summary>
+public sealed class TargetSizeBudget
+{
+    [JsonPropertyName("defaultBytes")]
+    public required long DefaultBytes { get; init; }
+
+    [JsonPropertyName("minBytes")]
+    public required long MinBytes { get; init; }
+
+    [JsonPropertyName("kilobyteBytes")]
+    public required long KilobyteBytes { get; init; }
+
+    [JsonPropertyName("megabyteBytes")]
+    public required long MegabyteBytes { get; init; }
 }
 
 public sealed class DecodeRules
@@ -88,6 +131,10 @@ public sealed class DecodeRules
 
     [JsonPropertyName("onExceeded")]
     public required string OnExceeded { get; init; }
+
+    /// <summary><see cref="MaxInputMegapixels"/> in pixels.</summary>
+    [JsonIgnore]
+    public long MaxPixels => MaxInputMegapixels * 1_000_000;
 }
 
 public sealed class ColorManagementRules
@@ -112,6 +159,17 @@ public sealed class ConvertRules
 
     [JsonPropertyName("transparencyDrop")]
     public string? TransparencyDrop { get; init; }
+
+    /// <summary>Spec id to spec id: what "keep original" writes for each source format.</summary>
+    [JsonPropertyName("keepOriginalMapping")]
+    public IReadOnlyDictionary<string, string>? KeepOriginalMapping { get; init; }
+
+    /// <summary>The spec ids of the formats that can carry transparency.</summary>
+    [JsonPropertyName("formatsWithAlpha")]
+    public IReadOnlyList<string>? FormatsWithAlpha { get; init; }
+
+    [JsonPropertyName("transparentToJpeg")]
+    public TransparentToJpegRules? TransparentToJpeg { get; init; }
 }
 
 public sealed class OutputRules
@@ -138,4 +196,11 @@ public sealed class OutputRules
     // 1.1.0 reads, which is exactly the case Validate must refuse rather than defaulted.
     [JsonPropertyName("reporting")]
     public ReportingRules? Reporting { get; init; }
+}
+
+public sealed class TransparentToJpegRules
+{
+    /// <summary>The background colour offered first, as an sRGB hex triplet.</summary>
+    [JsonPropertyName("default")]
+    public string? Default { get; init; }
 }

@@ -299,7 +299,7 @@ public sealed class WicImageDecoder : IImageDecoder
     {
         return orientation switch
         {
-            ExifOrientation.Identity => new BitmapTransform(),
+            ExifOrientation.Normal => new BitmapTransform(),
             ExifOrientation.FlipHorizontal => new BitmapTransform { Flip = BitmapFlip.Horizontal },
             ExifOrientation.Rotate180 => new BitmapTransform { Rotation = BitmapRotation.Clockwise180Degrees },
             ExifOrientation.FlipVertical => new BitmapTransform { Flip = BitmapFlip.Vertical },

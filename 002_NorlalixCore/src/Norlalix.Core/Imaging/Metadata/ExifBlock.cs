@@ -123,7 +123,7 @@ public static class ExifBlock
     public static NormaliseResult Normalise(ReadOnlyMemory<byte> tiff)
     {
         if (tiff.IsEmpty || !TryRead(tiff.Span, out var info))
-            return new NormaliseResult(tiff, OrientationChanged: false, RemovedByteCount: 0);
+            return new NormaliseResult(tiff, OrientationRewritten: false, ThumbnailBytesReclaimed: 0);
 
         var bytes = tiff.ToArray();
         var span = bytes.AsSpan();
@@ -153,8 +153,8 @@ public static class ExifBlock
         raw is < 1 or > 8 ? ExifOrientation.Normal : (ExifOrientation)raw;
 
     public static bool SwapsAxes(ExifOrientation orientation) =>
-        orientation is ExifOrientation.Transpose or ExifOrientation.TurnedClockwise
-            or ExifOrientation.Transverse or ExifOrientation.TurnedCounterClockwise;
+        orientation is ExifOrientation.Transpose or ExifOrientation.Rotate90
+            or ExifOrientation.Transverse or ExifOrientation.Rotate270;
 
     private static bool TryWriteOrientation(Span<byte> tiff, ExifInfo info, ExifOrientation value)
     {

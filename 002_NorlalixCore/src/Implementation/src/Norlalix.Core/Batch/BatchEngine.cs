@@ -184,7 +184,7 @@ public sealed class BatchEngine : IBatchEngine
     /// </summary>
     internal BatchJob WithBatchFolder(BatchJob job, DateTime startedAt)
     {
-        if (job.Destination.Mode != OutputMode.SameFolder || !string.IsNullOrWhiteSpace(job.Destination.FolderPath))
+        if (job.Destination.Mode != OutputMode.BatchFolder || !string.IsNullOrWhiteSpace(job.Destination.FolderPath))
         {
             return job;
         }
