@@ -48,6 +48,7 @@ internal static class TestImages
         var exif = image.GetExifProfile() ?? new ExifProfile();
         exif.SetValue(ExifTag.Orientation, orientation);
         image.SetProfile(exif);
+        image.Orientation = (OrientationType)orientation;
         return image;
     }
 }

@@ -29,8 +29,9 @@ public sealed class OutputPathPlanner : IOutputPathPlanner
             _ => throw new ArgumentOutOfRangeException(nameof(job), destination.Mode, "Unknown output mode."),
         };
 
-        // A verbatim copy of a file whose format could not be told keeps its own extension.
-        var extension = writtenFormat == ImageFormat.Unknown
+        // A file written in its own format, or whose format could not be told, keeps its own
+        // extension, so that in place it replaces the original rather than landing beside it.
+        var extension = writtenFormat == ImageFormat.Unknown || writtenFormat == ImageFormatInfo.FromExtension(source.Path)
             ? Path.GetExtension(source.Path)
             : ImageFormatInfo.Extension(writtenFormat);
         return Path.Combine(folder, Path.GetFileNameWithoutExtension(source.Path) + job.FileNameSuffix + extension);
