@@ -27,7 +27,7 @@ public partial class App : Application
 
     internal Window? Window => _window;
 
-    protected override void OnLaunched(LaunchActivatedEventArgs args)
+    protected override void OnLaunched(Microsoft.UI.Xaml.LaunchActivatedEventArgs args)
     {
         var instance = _instance = AppInstance.FindOrRegisterForKey(InstanceKey);
 

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 using Norlalix.App.Platform;
 using Norlalix.App.ViewModels;
 using Norlalix.App.Views;
-using Norlalix.Design.Tokens;
+using static Norlalix.Design.Tokens;
 using Microsoft.UI;
 using Microsoft.UI.Composition.SystemBackdrops;
 using Microsoft.UI.Windowing;

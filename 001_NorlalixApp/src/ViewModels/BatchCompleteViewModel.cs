@@ -50,8 +50,8 @@ public sealed class BatchCompleteViewModel : ObservableBase
         {
             switch (r.Status)
             {
-                case ProcessStatus.TargetUnreachable: overTarget++; break;
-                case ProcessStatus.Grew: larger++; break;
+                case ProcessStatus.OverTarget: overTarget++; break;
+                case ProcessStatus.Larger: larger++; break;
                 case ProcessStatus.Failed: failed++; break;
             }
         }
@@ -113,7 +113,7 @@ public sealed class BatchCompleteViewModel : ObservableBase
             savedBytes += result.SavedBytes;
             originalBytes += result.OriginalBytes;
             outputBytes += result.OutputBytes;
-            if (result.Status == ProcessStatus.Grew) larger++;
+            if (result.Status == ProcessStatus.Larger) larger++;
             if (result.Status == ProcessStatus.Failed) failedCount++;
             if (result.DidWrite) writtenCount++;
         }

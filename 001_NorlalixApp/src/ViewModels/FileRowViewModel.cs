@@ -35,9 +35,9 @@ public sealed class FileRowViewModel : ObservableBase
     public static string StatusBrushKey(ProcessStatus status) => status switch
     {
         ProcessStatus.Saved      => "NorlalixSuccessBrush",
-        ProcessStatus.KeptOriginal  => "NorlalixTextSecondaryBrush",
-        ProcessStatus.TargetUnreachable => "NorlalixTextSecondaryBrush",
-        ProcessStatus.Grew       => "NorlalixTextSecondaryBrush",
+        ProcessStatus.Kept  => "NorlalixTextSecondaryBrush",
+        ProcessStatus.OverTarget => "NorlalixTextSecondaryBrush",
+        ProcessStatus.Larger       => "NorlalixTextSecondaryBrush",
         ProcessStatus.Failed     => "NorlalixDangerBrush",
         _ => throw new ArgumentOutOfRangeException(nameof(status), status,
             "No Norlalix brush is mapped for this status.")

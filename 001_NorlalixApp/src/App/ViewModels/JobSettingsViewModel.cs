@@ -34,7 +34,7 @@ public sealed class JobSettingsViewModel : ObservableBase
     private Rgb24 _backgroundPickerValue = Rgb24.White;
     private bool _anyInputHasAlpha;
     private bool _inputsNeedBackgroundColour;
-    private OutputMode _destinationMode = OutputMode.SubfolderBesideImages;
+    private OutputMode _destinationMode = OutputMode.BatchFolder;
     private string? _destinationFolder;
     private bool _keepFolderStructure = true;
     private string _fileNameSuffix = string.Empty;
@@ -92,7 +92,7 @@ public sealed class JobSettingsViewModel : ObservableBase
     /// <summary>The Compress menu's current choice, rather than the compression mode underneath it.</summary>
     public string CompressLabel => Compression switch
     {
-        CompressionKind.Quality => "Quality " + CustomQuality,
+        CompressionKind.CustomQuality => "Quality " + CustomQuality,
         CompressionKind.TargetSize => "Under " + ByteSize.Format(TargetSizeBytes ?? 0L),
         CompressionKind.Lossless => "Lossless",
         _ => Presets.Count > 0 && PresetIndex >= 0 && PresetIndex < Presets.Count
@@ -126,15 +126,15 @@ public sealed class JobSettingsViewModel : ObservableBase
     /// <summary>Where the finished images will land.</summary>
     public string DestinationLabel => DestinationMode switch
     {
-        OutputMode.FolderPath
+        OutputMode.Folder
             => string.IsNullOrEmpty(DestinationFolder)
                 ? "Choose folder…"
                 : System.IO.Path.GetFileName(DestinationFolder.TrimEnd(System.IO.Path.DirectorySeparatorChar)),
-        OutputMode.OverwriteOriginal => "Replace originals",
+        OutputMode.InPlace => "Replace originals",
         _ => "New Norlalix folder",
     };
 
-    public bool IsNewFolderDestination => DestinationMode == OutputMode.SubfolderBesideImages;
+    public bool IsNewFolderDestination => DestinationMode == OutputMode.BatchFolder;
 
     // -- Panels ---------------------------------------------------------------------------
     // The card shows the panel of the chosen operation, one at a time.
@@ -286,7 +286,7 @@ public sealed class JobSettingsViewModel : ObservableBase
     }
 
     public bool IsPresetQuality => Compression == CompressionKind.Preset;
-    public bool IsCustomQuality => Compression == CompressionKind.Quality;
+    public bool IsCustomQuality => Compression == CompressionKind.CustomQuality;
     public bool IsTargetSize => Compression == CompressionKind.TargetSize;
     public bool IsLossless => Compression == CompressionKind.Lossless;
 
@@ -366,7 +366,7 @@ public sealed class JobSettingsViewModel : ObservableBase
     /// <summary>How this job will compress each file.</summary>
     public CompressionMode CompressionMode => Compression switch
     {
-        CompressionKind.Quality => CompressionMode.Custom(CustomQuality),
+        CompressionKind.CustomQuality => CompressionMode.Custom(CustomQuality),
         CompressionKind.TargetSize => TargetSizeBytes is { } bytes
             ? CompressionMode.TargetSize(bytes)
             : throw new InvalidOperationException(
@@ -662,8 +662,8 @@ public sealed class JobSettingsViewModel : ObservableBase
         }
     }
 
-    public bool IsFolderDestination => DestinationMode == OutputMode.FolderPath;
-    public bool IsOverwritingInPlace => DestinationMode == OutputMode.OverwriteOriginal;
+    public bool IsFolderDestination => DestinationMode == OutputMode.Folder;
+    public bool IsOverwritingInPlace => DestinationMode == OutputMode.InPlace;
 
     public string? DestinationFolder
     {
@@ -794,7 +794,7 @@ public sealed class JobSettingsViewModel : ObservableBase
         PresetCatalog catalog, IDecoderCapabilities capabilities)
     {
         List<FormatChoice> choices = [];
-        foreach (string identifier in catalog.Convert.OutputFormats ?? Array.Empty<string>())
+        foreach (string identifier in catalog.Convert.AllowedOutputFormats ?? Array.Empty<string>())
         {
             if (string.Equals(identifier, "keep-original", StringComparison.OrdinalIgnoreCase)
                 || !ImageFormatInfo.TryParseSpecId(identifier, out ImageFormat format))
@@ -934,7 +934,7 @@ public sealed class JobSettingsViewModel : ObservableBase
             Destination = new OutputDestination
             {
                 Mode = DestinationMode,
-                FolderPath = DestinationMode == OutputMode.FolderPath ? DestinationFolder : null,
+                FolderPath = DestinationMode == OutputMode.Folder ? DestinationFolder : null,
                 KeepFolderStructure = KeepFolderStructure,
             },
         };

@@ -86,10 +86,10 @@ public sealed class PreviewViewModel : ObservableBase
     public Visibility UnavailableVisibility => CanPreviewOutput ? Visibility.Collapsed : Visibility.Visible;
 
     /// <summary>
-    /// The quiet line under the file name: for <see cref="ProcessStatus.Unchanged"/> it says that both sides are the
+    /// The quiet line under the file name: for <see cref="ProcessStatus.Kept"/> it says that both sides are the
     /// same file; otherwise it is the row's status and a hint to drag the divider.
     /// </summary>
-    public string Subtitle => Row.Status == ProcessStatus.Unchanged
+    public string Subtitle => Row.Status == ProcessStatus.Kept
         ? "The original bytes were written, so both sides are the same file."
         : $"{Row.StatusLabel}. Drag the divider to compare.";
 
@@ -110,10 +110,10 @@ public sealed class PreviewViewModel : ObservableBase
 
             return Row.Status switch
             {
-                ProcessStatus.Succeeded => $"{Row.FileName} — {summary}{dimensions}, {Row.StatusLabel.TrimStart('-', '−')} smaller.",
+                ProcessStatus.Saved => $"{Row.FileName} — {summary}{dimensions}, {Row.StatusLabel.TrimStart('-', '−')} smaller.",
                 ProcessStatus.Larger => $"{Row.FileName} — {summary}{dimensions}, {Row.StatusLabel.TrimStart('+')} larger. {GrowthReason}",
-                ProcessStatus.Unchanged => Row.FileName + " — " + summary + ". Already as small as Norlalix can make it.",
-                ProcessStatus.NoSmallerResult => $"{Row.FileName} — {summary}{dimensions}. Smaller was not possible without {"going below the quality floor."}",
+                ProcessStatus.Kept => Row.FileName + " — " + summary + ". Already as small as Norlalix can make it.",
+                ProcessStatus.OverTarget => $"{Row.FileName} — {summary}{dimensions}. Smaller was not possible without {"going below the quality floor."}",
                 _ => Row.FileName + " — this file could not be processed.",
             };
         }
@@ -134,7 +134,7 @@ public sealed class PreviewViewModel : ObservableBase
 
         // A file the engine did not support has no output format to look up; otherwise the format is taken from the
         // output's extension, since only that reflects a format change.
-        var format = Row.Status == ProcessStatus.NotSupported
+        var format = Row.Status == ProcessStatus.Failed
             ? ImageFormat.Unknown
             : ImageFormatInfo.FromExtension(Row.OutputPath);
 

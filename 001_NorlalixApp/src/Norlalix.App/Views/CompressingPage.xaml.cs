@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Norlalix.App.Platform;
-using Norlalix.App.Services;
 using Norlalix.App.ViewModels;
 using Norlalix.Core.Batch;
 using Norlalix.Core.Pipeline;
@@ -99,7 +98,7 @@ public sealed partial class CompressingPage : Page
         };
         if (await dialog.ShowAsync() == ContentDialogResult.Primary)
         {
-            settings.DestinationMode = OutputMode.Overwrite;
+            settings.DestinationMode = OutputMode.InPlace;
         }
     }
 
@@ -116,7 +115,7 @@ public sealed partial class CompressingPage : Page
         if (await picker.PickSingleFolderAsync() is { } folder)
         {
             settings.DestinationFolder = folder.Path;
-            settings.DestinationMode = OutputMode.CustomFolder;
+            settings.DestinationMode = OutputMode.Folder;
         }
     }
 
@@ -183,7 +182,7 @@ public sealed partial class CompressingPage : Page
                         }
 
                         break;
-                    case BatchEventKind.Completed when evt.Completed is { } completed:
+                    case BatchEventKind.Finished when evt.Completed is { } completed:
                         Post(() => OnFinished(completed));
                         break;
                 }
@@ -248,7 +247,7 @@ public sealed partial class CompressingPage : Page
         ViewModel.Apply(final);
 
         var failedCount = completed.Results.Count(result => result.Status == ProcessStatus.Failed);
-        Taskbar?.SetState(failedCount > 0 ? TaskbarProgressState.Error : TaskbarProgressState.NoProgress);
+        Taskbar?.SetState(failedCount > 0 ? TaskbarProgressState.Error : TaskbarProgressState.None);
         if ((App.Current as App)?.Window is MainWindow window)
         {
             window.ClearProgress();

@@ -95,7 +95,7 @@ public sealed partial class CompressionDialog : ContentDialog
                 GroupName = "Mode",
                 Content = content,
                 Tag = presetId,
-                IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.BuiltInPreset
+                IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.Preset
                             && _settings.PresetId == presetId,
             };
             row.Checked += (_, _) =>
@@ -104,7 +104,7 @@ public sealed partial class CompressionDialog : ContentDialog
                 {
                     return;
                 }
-                _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.BuiltInPreset;
+                _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.Preset;
                 _settings.PresetId = presetId;
             };
             PresetList.Children.Add(row);
@@ -119,13 +119,13 @@ public sealed partial class CompressionDialog : ContentDialog
         try
         {
             CustomQualityOption.IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.CustomQuality;
-            TargetSizeOption.IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.ShrinkToSize;
+            TargetSizeOption.IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.TargetSize;
             LosslessOption.IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.Lossless;
             foreach (var child in PresetList.Children)
             {
                 if (child is RadioButton r && r.Tag is string id)
                 {
-                    r.IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.BuiltInPreset
+                    r.IsChecked = _settings.Compression == Norlalix.Core.Pipeline.CompressionKind.Preset
                                   && _settings.PresetId == id;
                 }
             }
@@ -148,7 +148,7 @@ public sealed partial class CompressionDialog : ContentDialog
     {
         if (!_syncing && _settings is not null)
         {
-            _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.ShrinkToSize;
+            _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.TargetSize;
         }
     }
 
@@ -167,7 +167,7 @@ public sealed partial class CompressionDialog : ContentDialog
 
     private void SetTarget(double value, int unitIndex)
     {
-        _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.ShrinkToSize;
+        _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.TargetSize;
         _settings.TargetSizeUnitIndex = unitIndex;
         _settings.TargetSizeValue = value;
         SyncRadios();

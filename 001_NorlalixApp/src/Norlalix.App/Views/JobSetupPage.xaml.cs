@@ -422,5 +422,5 @@ public sealed partial class JobSetupPage : Page
         return Math.Max(1, count);
     }
 
-    private static bool IsImage(string path) => Core.Imaging.ImageFormatInfo.FromExtension(path) != Core.Imaging.ImageFormat.Unknown;
+    private static bool IsImage(string path) => Core.Imaging.ImageFormatInfo.FromExtension(path) != Core.Presets.ImageFormat.Unknown;
 }

@@ -106,7 +106,7 @@ public sealed partial class JobSidebar : UserControl
     private void OnJobResize(object sender, RoutedEventArgs e) => ViewModel.Operation = Operation.Resize;
 
     private void OnSaveToNewFolder(object sender, RoutedEventArgs e) =>
-        ViewModel.DestinationMode = OutputMode.NewFolder;
+        ViewModel.DestinationMode = OutputMode.BatchFolder;
 
     private void OnSaveToReplace(object sender, RoutedEventArgs e) =>
         Requested?.Invoke(this, SidebarRequest.ReplaceOriginals);

@@ -65,7 +65,7 @@ internal sealed class DesignTimeBatchEngine : IBatchEngine
             originalBytes += result.OriginalBytes;
             outputBytes += result.OutputBytes;
 
-            yield return new BatchEvent { Kind = BatchEventKind.Result, Result = result };
+            yield return new BatchEvent { Kind = BatchEventKind.FileFinished, Result = result };
 
             if (stopwatch.Elapsed >= nextProgress)
             {
@@ -78,9 +78,9 @@ internal sealed class DesignTimeBatchEngine : IBatchEngine
                         Completed = results.Count,
                         Total = TotalFiles,
                         Saved = counts[(int)ProcessStatus.Saved],
-                        Kept = counts[(int)ProcessStatus.KeptSmaller],
+                        Kept = counts[(int)ProcessStatus.Kept],
                         OverTarget = counts[(int)ProcessStatus.OverTarget],
-                        Larger = counts[(int)ProcessStatus.KeptLarger],
+                        Larger = counts[(int)ProcessStatus.Larger],
                         Failed = counts[(int)ProcessStatus.Failed],
                         OriginalBytes = originalBytes,
                         OutputBytes = outputBytes,
@@ -97,7 +97,7 @@ internal sealed class DesignTimeBatchEngine : IBatchEngine
 
         yield return new BatchEvent
         {
-            Kind = BatchEventKind.Completed,
+            Kind = BatchEventKind.Finished,
             Completed = new BatchCompleted(
                 results, cancellationToken.IsCancellationRequested, stopwatch.Elapsed),
         };
@@ -140,7 +140,7 @@ internal sealed class DesignTimeBatchEngine : IBatchEngine
         OutputPath = FakePath(index, $"already-tiny-{index:D4}.png", output: true),
         OriginalBytes = originalBytes,
         OutputBytes = originalBytes,
-        Status = ProcessStatus.KeptSmaller,
+        Status = ProcessStatus.Kept,
         OutputFormat = ImageFormat.Png,
         OutputSize = new PixelSize(512, 512),
         Duration = TimeSpan.FromMilliseconds(12),
@@ -165,7 +165,7 @@ internal sealed class DesignTimeBatchEngine : IBatchEngine
         OutputPath = FakePath(index, $"logo-{index:D4}.webp", output: true),
         OriginalBytes = originalBytes,
         OutputBytes = (long)(originalBytes * 1.29),
-        Status = ProcessStatus.KeptLarger,
+        Status = ProcessStatus.Larger,
         OutputFormat = ImageFormat.Webp,
         OutputSize = new PixelSize(4000, 4000),
         Duration = TimeSpan.FromMilliseconds(180),

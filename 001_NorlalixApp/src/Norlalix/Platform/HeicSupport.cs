@@ -132,6 +132,5 @@ public sealed class HeicSupport : IDecoderCapabilities
             ImageFormat.Gif,
             ImageFormat.Bmp,
             ImageFormat.Tiff,
-            ImageFormat.Ico,
         };
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Norlalix.App.Services;
 using Norlalix.App.ViewModels;
 using Norlalix.Core.Pipeline;
 using Microsoft.UI.Xaml;
@@ -70,7 +69,7 @@ public sealed partial class EmptyStatePage : Page
             return; // a named preset: leave the quality alone
         }
 
-        await CompressionDialog.ShowForAsync(this, settings, CompressionKind.Lossy);
+        await CompressionDialog.ShowForAsync(this, settings, CompressionKind.TargetSize);
     }
 
     private void BuildConvertMenu()
@@ -78,7 +77,7 @@ public sealed partial class EmptyStatePage : Page
         this.ConvertFlyout.Items.Clear();
         JobSettingsViewModel settings = this.ViewModel.Settings;
         MenuFlyoutItem keep = new() { Text = "Keep original" };
-        keep.Click += (_, _) => settings.Operation = Operation.Optimise;
+        keep.Click += (_, _) => settings.Operation = Operation.Compress;
         this.ConvertFlyout.Items.Add(keep);
         this.ConvertFlyout.Items.Add(new MenuFlyoutSeparator());
         foreach (FormatChoice choice in settings.OutputFormats)

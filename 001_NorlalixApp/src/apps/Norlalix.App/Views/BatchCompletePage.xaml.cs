@@ -10,7 +10,7 @@ using Norlalix.Core.Formatting;
 using Norlalix.Core.Imaging;
 using Norlalix.Core.Pipeline;
 using Norlalix.Core.Presets;
-using Norlalix.Design.Tokens;
+using static Norlalix.Design.Tokens;
 using Microsoft.UI;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -53,7 +53,7 @@ public sealed partial class BatchCompletePage : Page
                 await CompressionDialog.ShowForAsync(this, settings, CompressionKind.TargetSize);
                 break;
             case SidebarRequest.CompressionCustomQuality:
-                await CompressionDialog.ShowForAsync(this, settings, CompressionKind.Custom);
+                await CompressionDialog.ShowForAsync(this, settings, CompressionKind.CustomQuality);
                 break;
             case SidebarRequest.ResizeCustom:
                 await ResizeDialog.ShowForAsync(this, settings);
@@ -86,7 +86,7 @@ public sealed partial class BatchCompletePage : Page
             DefaultButton = ContentDialogButton.Close,
         };
         if (await dialog.ShowAsync() == ContentDialogResult.Primary)
-            settings.DestinationMode = OutputMode.ReplaceOriginal;
+            settings.DestinationMode = OutputMode.InPlace;
     }
 
     async Task ChooseOutputFolderAsync(JobSettingsViewModel settings)
@@ -98,7 +98,7 @@ public sealed partial class BatchCompletePage : Page
         StorageFolder? folder = await picker.PickSingleFolderAsync();
         if (folder is null) return;
         settings.DestinationFolder = folder.Path;
-        settings.DestinationMode = OutputMode.CustomFolder;
+        settings.DestinationMode = OutputMode.Folder;
     }
 
     public BatchCompletePage()
