@@ -15,11 +15,12 @@ public sealed class BitmapDecoder
     // WINCODEC_ERR_COMPONENTNOTFOUND: what Windows reports for bytes no installed codec reads.
     private const int ComponentNotFound = unchecked((int)0x88982F50);
 
-    // The formats Windows reads out of the box (HEIC with Microsoft's extension installed).
+    // The formats Windows reads out of the box (HEIC with Microsoft's extension installed), by
+    // Magick.NET module; the Heic module reads both HEIC and AVIF.
     private static readonly MagickFormat[] Readable =
     [
         MagickFormat.Jpeg, MagickFormat.Png, MagickFormat.Gif, MagickFormat.Bmp,
-        MagickFormat.Tiff, MagickFormat.WebP, MagickFormat.Heic, MagickFormat.Avif,
+        MagickFormat.Tiff, MagickFormat.WebP, MagickFormat.Heic,
     ];
 
     private readonly byte[] _file;
