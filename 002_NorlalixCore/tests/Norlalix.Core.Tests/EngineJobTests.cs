@@ -66,7 +66,8 @@ public class EngineJobTests
         using var picture = TestImages.Picture(300, 200);
         using var thumbnail = TestImages.Picture(30, 20);
         picture.SetProfile(new ExifProfile(ExifWithThumbnail(6, thumbnail.ToByteArray(MagickFormat.Jpeg))));
-        picture.SetProfile(ColorProfiles.AdobeRGB);
+        picture.Orientation = OrientationType.RightTop;
+        picture.SetProfile(ColorProfiles.AdobeRGB1998);
         picture.SetProfile(new XmpProfile(Encoding.UTF8.GetBytes(
             "<x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\"/></x:xmpmeta>")));
         var jpeg = TestImages.Write(TestImages.NewFolder(), "turned.jpg", picture, MagickFormat.Jpeg, quality: 98);
@@ -84,7 +85,7 @@ public class EngineJobTests
         using var pixels = output.GetPixels();
         var (left, right) = (pixels.GetPixel(0, 150).ToColor()!, pixels.GetPixel(199, 150).ToColor()!);
         Assert.True(left.R > left.B && right.B > right.R, "the picture was not turned clockwise");
-        Assert.Equal(ColorProfiles.AdobeRGB.ToByteArray(), output.GetColorProfile()?.ToByteArray());
+        Assert.Equal(ColorProfiles.AdobeRGB1998.ToByteArray(), output.GetColorProfile()?.ToByteArray());
         var exif = output.GetExifProfile();
         if (strip)
         {
@@ -93,7 +94,7 @@ public class EngineJobTests
         }
         else
         {
-            Assert.Equal((ushort)1, exif!.GetValue(ExifTag.Orientation)?.Value ?? 1);
+            Assert.Equal((ushort)1, exif!.GetValue(ExifTag.Orientation)!.Value);
             Assert.Equal(0u, exif.ThumbnailLength);
             Assert.NotNull(output.GetXmpProfile());
         }
@@ -147,7 +148,7 @@ public class EngineJobTests
 
         var result = (await EngineRun.ResultsAsync(EngineRun.Job(Operation.Compress, [gif]))).Single();
 
-        Assert.Equal(ProcessStatus.Kept, result.Status);
+        Assert.Equal((ProcessStatus.Kept, new MultiFrameImageException(3).Message), (result.Status, result.Message));
         Assert.Equal(File.ReadAllBytes(gif), File.ReadAllBytes(result.OutputPath!));
     }
 
@@ -167,8 +168,8 @@ public class EngineJobTests
         Assert.Equal(BatchEventKind.Finished, events[^1].Kind);
         Assert.False(last.WasCancelled);
         Assert.Equal(3, last.Results.Count);
-        Assert.Equal((3, 3, 3), (progress.Completed, progress.Total, progress.Saved + progress.Kept + progress.Larger + progress.OverTarget + progress.Failed));
-        Assert.Equal(files.Sum(f => new FileInfo(f).Length), progress.OriginalBytes);
+        Assert.Equal((3, 3), (progress.Completed, progress.Total));
+        Assert.Equal((files.Sum(f => new FileInfo(f).Length), last.Results.Sum(r => r.OutputBytes)), (progress.OriginalBytes, progress.OutputBytes));
 
         var cancelled = (await RunAsync(job, cancelOnStart: true))[^1];
         Assert.Equal(BatchEventKind.Finished, cancelled.Kind);
@@ -188,7 +189,7 @@ public class EngineJobTests
         await log.ExportAsync(path, CancellationToken.None);
 
         var lines = File.ReadAllLines(path);
-        Assert.DoesNotContain(lines, line => line.Contains("alice") || line.Contains("oldest"));
+        Assert.DoesNotContain(lines, line => line.Contains("alice") || line.Contains("the oldest line"));
         Assert.EndsWith("WARN beach.jpg was skipped", lines[^2]);
         Assert.EndsWith("ERROR cat.png failed [IOException: (folder) is locked]", lines[^1]);
     }

@@ -88,8 +88,11 @@ public class ImageEncoderTests
     [Fact]
     public async Task CancellingStopsAnEncodeUnderWay()
     {
-        using var source = await DecodeAsync(TestImages.Picture(2400, 1600));
-        using var cancel = new CancellationTokenSource(TimeSpan.FromMilliseconds(50));
+        using var source = await DecodeAsync(TestImages.Picture(3200, 2400));
+        using var cancel = new CancellationTokenSource();
+
+        // A thread of its own, so a busy thread pool cannot hold the cancel back until the encode is done.
+        new Thread(() => { Thread.Sleep(50); cancel.Cancel(); }).Start();
 
         await Assert.ThrowsAnyAsync<OperationCanceledException>(() =>
             Encoders.Resolve(ImageFormat.Webp).EncodeAsync(
