@@ -36,13 +36,7 @@ internal sealed unsafe class NativeCodecBuffer : MemoryManager<byte>
     }
 
     /// <summary>Native memory never moves, so pinning only hands out the address.</summary>
-    public override MemoryHandle Pin(int elementIndex = 0)
-    {
-        ObjectDisposedException.ThrowIf(Volatile.Read(ref _disposed) != 0, this);
-        ArgumentOutOfRangeException.ThrowIfNegative(elementIndex);
-        ArgumentOutOfRangeException.ThrowIfGreaterThan(elementIndex, Length);
-        return new MemoryHandle(_buffer.Data + elementIndex);
-    }
+    public override MemoryHandle Pin(int elementIndex = 0) => new(_buffer.Data + elementIndex);
 
     public override void Unpin()
     {
