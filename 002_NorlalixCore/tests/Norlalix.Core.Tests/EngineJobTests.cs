@@ -150,6 +150,15 @@ public class EngineJobTests
 
         Assert.Equal((ProcessStatus.Kept, new MultiFrameImageException(3).Message), (result.Status, result.Message));
         Assert.Equal(File.ReadAllBytes(gif), File.ReadAllBytes(result.OutputPath!));
+
+        // A copy that cannot be written is a failed row, and the batch goes on.
+        var taken = Path.Combine(TestImages.NewFolder(), "taken");
+        File.WriteAllText(taken, "");
+        var blocked = (await EngineRun.RunAsync(EngineRun.Job(Operation.Compress, [gif], shared: new SharedSettings
+        {
+            Destination = new OutputDestination { Mode = OutputMode.Folder, FolderPath = taken },
+        })))[^1].Completed!.Value;
+        Assert.Equal((false, ProcessStatus.Failed), (blocked.WasCancelled, blocked.Results.Single().Status));
     }
 
     [Fact]

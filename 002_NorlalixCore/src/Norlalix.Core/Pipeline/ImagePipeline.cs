@@ -89,16 +89,20 @@ public sealed class ImagePipeline : IImagePipeline
         long started = Stopwatch.GetTimestamp();
         try
         {
-            return await RunAsync(source, job, started, cancellationToken).ConfigureAwait(false);
+            try
+            {
+                return await RunAsync(source, job, started, cancellationToken).ConfigureAwait(false);
+            }
+            catch (MultiFrameImageException)
+            {
+                // The copy is inside the outer try, so a failed write is a failed row here too.
+                return await PassthroughAsync(source, job, started, "Animated and multi-page images are copied unchanged.", cancellationToken).ConfigureAwait(false);
+            }
         }
         catch (OperationCanceledException)
         {
             // Converting cancellation to a failed row would lie about how the file went.
             throw;
-        }
-        catch (MultiFrameImageException)
-        {
-            return await PassthroughAsync(source, job, started, "Animated and multi-page images are copied unchanged.", cancellationToken).ConfigureAwait(false);
         }
         catch (NorlalixImageException exception)
         {
