@@ -162,6 +162,26 @@ public class EngineJobTests
     }
 
     [Fact]
+    public async Task DamagedImageIsAFailedRowAndTheBatchGoesOn()
+    {
+        var folder = TestImages.NewFolder();
+        using var picture = TestImages.Picture(64, 48);
+        TestImages.Write(folder, "good.png", picture, MagickFormat.Png);
+        var png = picture.ToByteArray(MagickFormat.Png);
+        var idat = png.AsSpan().IndexOf("IDAT"u8);
+        png.AsSpan(idat + 12, 40).Fill(0xFF);
+        File.WriteAllBytes(Path.Combine(folder, "damaged.png"), png);
+        File.WriteAllBytes(Path.Combine(folder, "truncated.jpg"), picture.ToByteArray(MagickFormat.Jpeg)[..20]);
+
+        var completed = (await EngineRun.RunAsync(EngineRun.Job(Operation.Compress, [folder])))[^1].Completed!.Value;
+
+        Assert.False(completed.WasCancelled);
+        Assert.Equal(
+            [("damaged.png", ProcessStatus.Failed), ("good.png", ProcessStatus.Saved), ("truncated.jpg", ProcessStatus.Failed)],
+            completed.Results.Select(r => (Path.GetFileName(r.SourcePath), r.Status)).Order());
+    }
+
+    [Fact]
     public async Task E12_ProgressEndsInFinishedWithTotalsAndACancelledRunSaysSo()
     {
         var root = TestImages.NewFolder();

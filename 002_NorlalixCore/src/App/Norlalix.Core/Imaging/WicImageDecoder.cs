@@ -49,7 +49,7 @@ public sealed class WicImageDecoder : IImageDecoder
         }
 
         using var stream = await ToRandomAccessStreamAsync(bytes, cancellationToken).ConfigureAwait(false);
-        var decoder = await BitmapDecoder.CreateAsync(stream).AsTask(cancellationToken).ConfigureAwait(false);
+        var decoder = await OpenAsync(stream, facts.Format, cancellationToken).ConfigureAwait(false);
 
         return new ImageProbe(
             facts.Format,
@@ -86,20 +86,7 @@ public sealed class WicImageDecoder : IImageDecoder
         }
 
         using var stream = await ToRandomAccessStreamAsync(bytes, cancellationToken).ConfigureAwait(false);
-        BitmapDecoder decoder;
-        try
-        {
-            decoder = await BitmapDecoder.CreateAsync(stream).AsTask(cancellationToken).ConfigureAwait(false);
-        }
-        catch (Exception error) when (error is not OperationCanceledException)
-        {
-            throw new UnsupportedImageFormatException(
-                facts.Format == ImageFormat.Heic
-                    ? "HEIC needs the HEVC Video Extensions from Microsoft, which are not installed."
-                    : $"Windows could not open this {ImageFormatInfo.DisplayName(facts.Format)} file.",
-                facts.Format,
-                error);
-        }
+        var decoder = await OpenAsync(stream, facts.Format, cancellationToken).ConfigureAwait(false);
 
         if (decoder.FrameCount > 1)
         {
@@ -125,22 +112,31 @@ public sealed class WicImageDecoder : IImageDecoder
         PixelDataProvider pixelData;
         try
         {
-            pixelData = await GetPixelDataAsync(decoder, layout, colourMode, facts.Orientation, cancellationToken)
-                .ConfigureAwait(false);
+            try
+            {
+                pixelData = await GetPixelDataAsync(decoder, layout, colourMode, facts.Orientation, cancellationToken)
+                    .ConfigureAwait(false);
+            }
+            catch (Exception error) when (error is not OperationCanceledException && layout != PixelLayout.Bgra8)
+            {
+                // A specific conversion Windows cannot satisfy is not a reason to
+                // lose an image outright.
+                _log?.Write(
+                    DiagnosticLevel.Warning,
+                    "Windows would not decode this image as " + layout + "; fell back to 8-bit BGRA. "
+                    + "Bit depth or a greyscale encode may be lost.",
+                    error);
+                layout = PixelLayout.Bgra8;
+                pixelData = await GetPixelDataAsync(
+                        decoder, layout, colourMode, facts.Orientation, cancellationToken)
+                    .ConfigureAwait(false);
+            }
         }
-        catch (Exception error) when (error is not OperationCanceledException && layout != PixelLayout.Bgra8)
+        catch (Exception error) when (error is not OperationCanceledException)
         {
-            // A specific conversion Windows cannot satisfy is not a reason to
-            // lose an image outright.
-            _log?.Write(
-                DiagnosticLevel.Warning,
-                "Windows would not decode this image as " + layout + "; fell back to 8-bit BGRA. "
-                + "Bit depth or a greyscale encode may be lost.",
-                error);
-            layout = PixelLayout.Bgra8;
-            pixelData = await GetPixelDataAsync(
-                    decoder, layout, colourMode, facts.Orientation, cancellationToken)
-                .ConfigureAwait(false);
+            // Damaged pixel data is this file's failure, as an unreadable header is above.
+            throw new UnsupportedImageFormatException(
+                $"Windows could not decode this {ImageFormatInfo.DisplayName(facts.Format)} file.", facts.Format, error);
         }
 
         var raw = pixelData.DetachPixelData();
@@ -182,6 +178,23 @@ public sealed class WicImageDecoder : IImageDecoder
         {
             pixels.Dispose();
             throw;
+        }
+    }
+
+    private static async Task<BitmapDecoder> OpenAsync(IRandomAccessStream stream, ImageFormat format, CancellationToken cancellationToken)
+    {
+        try
+        {
+            return await BitmapDecoder.CreateAsync(stream).AsTask(cancellationToken).ConfigureAwait(false);
+        }
+        catch (Exception error) when (error is not OperationCanceledException)
+        {
+            throw new UnsupportedImageFormatException(
+                format == ImageFormat.Heic
+                    ? "HEIC needs the HEVC Video Extensions from Microsoft, which are not installed."
+                    : $"Windows could not open this {ImageFormatInfo.DisplayName(format)} file.",
+                format,
+                error);
         }
     }
 
