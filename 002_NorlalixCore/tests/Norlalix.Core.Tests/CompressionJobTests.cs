@@ -47,7 +47,7 @@ public class CompressionJobTests
     }
 
     [Fact]
-    public async Task PresetCompressesEachFormatInPlaceOfItselfAndMapsBmpToPng()
+    public async Task PresetCompressesEachFormatInPlaceOfItselfAndMapsBmpAndTiffToPng()
     {
         var folder = TestImages.NewFolder();
         using var picture = TestImages.Picture(480, 360);
@@ -55,6 +55,7 @@ public class CompressionJobTests
         TestImages.Write(folder, "photo.png", picture, MagickFormat.Png, quality: 10);
         TestImages.Write(folder, "photo.webp", picture, MagickFormat.WebP, quality: 95);
         TestImages.Write(folder, "photo.bmp", picture, MagickFormat.Bmp3);
+        TestImages.Write(folder, "scan.tiff", picture, MagickFormat.Tiff);
 
         var results = await CompressAsync(folder);
 
@@ -64,6 +65,7 @@ public class CompressionJobTests
             ["photo.png"] = (MagickFormat.Png, ".png"),
             ["photo.webp"] = (MagickFormat.WebP, ".webp"),
             ["photo.bmp"] = (MagickFormat.Png, ".png"),
+            ["scan.tiff"] = (MagickFormat.Png, ".png"),
         };
         Assert.Equal(expected.Keys.Order(), results.Select(r => Path.GetFileName(r.SourcePath)).Order());
         foreach (var result in results)

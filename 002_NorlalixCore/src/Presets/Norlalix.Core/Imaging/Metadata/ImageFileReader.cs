@@ -790,7 +790,8 @@ public static class ImageFileReader
             return new ImageFileFacts { Format = ImageFormat.Tiff, IsTruncated = true };
         }
 
-        var blocks = new Dictionary<string, ReadOnlyMemory<byte>>(StringComparer.Ordinal) { ["exif"] = file };
+        // The whole file is one TIFF structure, pixel strips included: it is no EXIF block to carry over.
+        var blocks = new Dictionary<string, ReadOnlyMemory<byte>>(StringComparer.Ordinal);
         var iccProfile = info.IccProfileLength > 0 && info.IccProfileOffset > 0
                          && info.IccProfileOffset + info.IccProfileLength <= file.Length
             ? file.Slice(info.IccProfileOffset, info.IccProfileLength)
