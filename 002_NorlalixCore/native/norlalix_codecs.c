@@ -878,7 +878,8 @@ NORLALIX_EXPORT int32_t norlalix_png_encode(const NorlalixImage* image, const No
         }
 
         alpha = alpha && any_transparent;
-        colour = colour && any_colour;
+        /* libpng drops the RGB profile of colour data from a gray PNG, so a profile keeps it RGB. */
+        colour = colour && (any_colour || (options->write_icc && image->icc_profile_length > 0));
     }
 
     int bit_depth = is_16_bit(image->layout) ? 16 : 8;

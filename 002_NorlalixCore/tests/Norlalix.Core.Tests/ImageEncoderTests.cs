@@ -45,13 +45,21 @@ public class ImageEncoderTests
     }
 
     [Theory]
-    [InlineData(ImageFormat.Jpeg)]
-    [InlineData(ImageFormat.Png)]
-    [InlineData(ImageFormat.Webp)]
-    [InlineData(ImageFormat.Avif)]
-    public async Task ProfileIsAlwaysWrittenAndExifOnlyWhenThePolicyKeepsIt(ImageFormat format)
+    [InlineData(ImageFormat.Jpeg, false)]
+    [InlineData(ImageFormat.Png, false)]
+    [InlineData(ImageFormat.Png, true)]
+    [InlineData(ImageFormat.Webp, false)]
+    [InlineData(ImageFormat.Avif, false)]
+    public async Task ProfileIsAlwaysWrittenAndExifOnlyWhenThePolicyKeepsIt(ImageFormat format, bool greyInRgb)
     {
         using var picture = TestImages.Picture(64, 48).WithOrientation(1);
+        if (greyInRgb)
+        {
+            // A black-and-white photograph stored as RGB, as cameras write it.
+            picture.Grayscale();
+            picture.Settings.SetDefine(MagickFormat.Png, "color-type", "2");
+        }
+
         using (var profile = typeof(PresetCatalog).Assembly.GetManifestResourceStream("Norlalix.Core.Resources.sRGB.icc")!)
         {
             picture.SetProfile(new ColorProfile(profile));
@@ -60,7 +68,8 @@ public class ImageEncoderTests
         var exif = picture.GetExifProfile()!;
         exif.SetValue(ExifTag.Artist, "Norlalix");
         picture.SetProfile(exif);
-        using var source = await DecodeAsync(picture, MagickFormat.Jpeg);
+        using var source = await DecodeAsync(picture, greyInRgb ? MagickFormat.Png : MagickFormat.Jpeg);
+        Assert.Equal(PixelLayout.Bgra8, source.Layout);
 
         foreach (var policy in new[] { MetadataPolicy.KeepOptional, MetadataPolicy.StripOptional })
         {
