@@ -108,6 +108,7 @@ public class CompressionJobTests
         var over = (await CompressAsync(source, CompressionMode.TargetSize(tiny))).Single();
         Assert.Equal(ProcessStatus.OverTarget, over.Status);
         Assert.True(over.OutputBytes > tiny && File.Exists(over.OutputPath));
+        Assert.Equal(original - over.OutputBytes, over.SavedBytes);
         Assert.Equal(
             EngineRun.Catalog.TargetSize.OnFloorReached!.MessageTemplate!
                 .Replace("{actualSize}", ByteSize.Format(over.OutputBytes))

@@ -54,12 +54,12 @@ public sealed record ImageJobResult
 
     /// <summary>Bytes saved relative to the original, or 0 when nothing was saved (a
     /// larger output, or nothing written).</summary>
-    public long SavedBytes => Status == ProcessStatus.Saved
+    public long SavedBytes => Status is ProcessStatus.Saved or ProcessStatus.OverTarget
         ? Math.Max(0L, OriginalBytes - OutputBytes)
         : 0L;
 
     /// <summary>The fraction of the original size saved. 0 when nothing was saved.</summary>
-    public double SavedFraction => OriginalBytes > 0 && Status == ProcessStatus.Saved
+    public double SavedFraction => OriginalBytes > 0 && Status is ProcessStatus.Saved or ProcessStatus.OverTarget
         ? (double)(OriginalBytes - OutputBytes) / OriginalBytes
         : 0.0;
 
