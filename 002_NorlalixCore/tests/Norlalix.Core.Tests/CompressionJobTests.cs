@@ -44,6 +44,13 @@ public class CompressionJobTests
             Assert.All(outputs, o => Assert.Matches(@"^Norlalix \d{4}-\d{2}-\d{2} \d{2}\.\d{2}\.\d{2}", o[0]));
             Assert.Equal(["a.jpg", "sub/deeper/b.jpg"], outputs.Select(o => string.Join('/', o.Skip(1))).Order());
         }
+
+        // Two folders dropped together keep their names, so their same-named files do not overwrite each other.
+        var (trip1, trip2) = (Path.Combine(root, "trip1"), Path.Combine(root, "trip2"));
+        Jpeg(trip1, name: "a.jpg");
+        Jpeg(trip2, name: "a.jpg");
+        var both = await EngineRun.ResultsAsync(EngineRun.Job(Operation.Compress, [trip1, trip2]));
+        Assert.Equal(2, both.Select(r => r.OutputPath).Distinct().Count(File.Exists));
     }
 
     [Fact]

@@ -42,6 +42,8 @@ public sealed class ImageSourceCollector : IImageSourceCollector
             if (Directory.Exists(input))
             {
                 var root = Path.GetFullPath(input);
+                // Among several inputs, a dropped folder keeps its own name, so two folders' same-named files stay apart.
+                var relativeTo = inputs.Count > 1 ? Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root)) ?? root : root;
                 foreach (var path in EnumerateFiles(root))
                 {
                     cancellationToken.ThrowIfCancellationRequested();
@@ -49,7 +51,7 @@ public sealed class ImageSourceCollector : IImageSourceCollector
                     {
                         continue;
                     }
-                    var item = await InspectAsync(path, root, cancellationToken).ConfigureAwait(false);
+                    var item = await InspectAsync(path, relativeTo, cancellationToken).ConfigureAwait(false);
                     if (item is not null)
                     {
                         yield return item.Value;

@@ -7,7 +7,8 @@ namespace Norlalix.Core.Pipeline;
 /// </summary>
 /// <param name="Path">Absolute path of the source file.</param>
 /// <param name="RelativePath">
-/// Path of the file relative to the directory the user dropped, so the tree can be recreated.
+/// Path of the file relative to the directory the user dropped (to its parent when the batch has
+/// several inputs), so the tree can be recreated.
 /// </param>
 /// <param name="ByteLength">
 /// Length of the source file in bytes, captured from the directory walk for reports.
