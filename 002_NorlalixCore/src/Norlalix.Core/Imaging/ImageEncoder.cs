@@ -50,7 +50,7 @@ internal static class NativeEncoderSupport
                 NativeCodecs.BufferFree(&doomed);
             }
 
-            if (status == -5)
+            if ((CodecStatus)status == CodecStatus.Cancelled)
             {
                 throw new OperationCanceledException();
             }
@@ -98,7 +98,7 @@ internal static class NativeEncoderSupport
     /// </summary>
     internal static EncodedImage WithKeptJpegSegments(EncodedImage encoded, DecodedImage image, MetadataPolicy policy)
     {
-        if (policy != default)
+        if (policy != MetadataPolicy.KeepOptional)
         {
             return encoded;
         }

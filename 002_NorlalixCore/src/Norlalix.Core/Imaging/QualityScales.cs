@@ -101,10 +101,10 @@ public static partial class QualityScales
         var ceiling = bounds.Ceiling ?? quality;
         var step = bounds.Step ?? 0d;
 
-        var clamped0 = Math.Clamp(quality, Math.Min(floor, ceiling), Math.Max(floor, ceiling));
+        var clamped = Math.Clamp(quality, Math.Min(floor, ceiling), Math.Max(floor, ceiling));
         if (step <= 0d)
         {
-            return clamped0;
+            return clamped;
         }
 
         // Snap in decimal so a stored step such as 0.02 does not pick up a
@@ -112,11 +112,10 @@ public static partial class QualityScales
         var stepDecimal = (decimal)step;
         // The floor may be above the ceiling, so the smaller of the two is
         // the lower limit.
-        var clamped = Math.Clamp(
-            (double)((decimal)Math.Round((decimal)clamped0 / stepDecimal, 0, MidpointRounding.AwayFromZero) * stepDecimal),
+        return Math.Clamp(
+            (double)(Math.Round((decimal)clamped / stepDecimal, 0, MidpointRounding.AwayFromZero) * stepDecimal),
             Math.Min(floor, ceiling),
             Math.Max(floor, ceiling));
-        return clamped;
     }
 
     /// <summary>

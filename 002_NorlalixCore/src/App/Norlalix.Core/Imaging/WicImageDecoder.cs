@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading;
@@ -244,13 +245,13 @@ public sealed class WicImageDecoder : IImageDecoder
 
     // --- metadata (spec/preset-spec.md section 6) ---------------------------
 
-    private ReadOnlyDictionary BuildMetadata(ImageFileFacts facts, bool keepOptional)
+    private ReadOnlyDictionary<string, ReadOnlyMemory<byte>> BuildMetadata(ImageFileFacts facts, bool keepOptional)
     {
         var kept = new Dictionary<string, ReadOnlyMemory<byte>>(StringComparer.Ordinal);
         if (!keepOptional)
         {
             // Everything optional is dropped.
-            return new ReadOnlyDictionary(kept);
+            return new ReadOnlyDictionary<string, ReadOnlyMemory<byte>>(kept);
         }
 
         foreach (var (kind, value) in facts.MetadataBlocks)
@@ -280,7 +281,7 @@ public sealed class WicImageDecoder : IImageDecoder
             kept[kind] = value;
         }
 
-        return new ReadOnlyDictionary(kept);
+        return new ReadOnlyDictionary<string, ReadOnlyMemory<byte>>(kept);
     }
 
     // --- pixels -------------------------------------------------------------
@@ -411,28 +412,5 @@ public sealed class WicImageDecoder : IImageDecoder
             stream.Dispose();
             throw;
         }
-    }
-
-    private sealed class ReadOnlyDictionary : IReadOnlyDictionary<string, ReadOnlyMemory<byte>>
-    {
-        private readonly Dictionary<string, ReadOnlyMemory<byte>> inner;
-
-        public ReadOnlyDictionary(Dictionary<string, ReadOnlyMemory<byte>> inner) => this.inner = inner;
-
-        public IEnumerable<string> Keys => inner.Keys;
-
-        public IEnumerable<ReadOnlyMemory<byte>> Values => inner.Values;
-
-        public int Count => inner.Count;
-
-        public ReadOnlyMemory<byte> this[string key] => inner[key];
-
-        public bool ContainsKey(string key) => inner.ContainsKey(key);
-
-        public bool TryGetValue(string key, out ReadOnlyMemory<byte> value) => inner.TryGetValue(key, out value);
-
-        public IEnumerator<KeyValuePair<string, ReadOnlyMemory<byte>>> GetEnumerator() => inner.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

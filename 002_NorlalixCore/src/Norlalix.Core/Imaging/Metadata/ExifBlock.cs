@@ -180,7 +180,7 @@ public static class ExifBlock
                     WriteUInt16(tiff[(valueField + 2)..], info.IsLittleEndian, 0);
                     return true;
                 case TiffType.Long when entry.Count == 1:
-                    WriteUInt32(tiff[valueField..], info.IsLittleEndian, (uint)(int)value);
+                    WriteUInt32(tiff[valueField..], info.IsLittleEndian, (uint)value);
                     return true;
                 default:
                     return false;

@@ -1,7 +1,7 @@
 namespace Norlalix.Core.Pipeline;
 
 /// <summary>
-/// Where a batch's outputs go. A <see cref="OutputMode.SingleFolder"/> destination needs its
+/// Where a batch's outputs go. A <see cref="OutputMode.Folder"/> destination needs its
 /// folder, so the mode and the folder travel together here.
 /// </summary>
 public sealed record OutputDestination
@@ -20,7 +20,7 @@ public sealed record OutputDestination
     /// <summary>Where outputs are written.</summary>
     public required OutputMode Mode { get; init; }
 
-    /// <summary>The directory for <see cref="OutputMode.SingleFolder"/>; ignored otherwise.</summary>
+    /// <summary>The directory for <see cref="OutputMode.Folder"/>; ignored otherwise.</summary>
     public string FolderPath { get; init; } = string.Empty;
 
     /// <summary>

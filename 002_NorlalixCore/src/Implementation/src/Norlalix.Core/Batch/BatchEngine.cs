@@ -120,8 +120,7 @@ public sealed class BatchEngine : IBatchEngine
 
             if (ReferenceEquals(finished, nextResult))
             {
-                _ = await nextResult.ConfigureAwait(false);
-                stillProducing = nextResult.Result;
+                stillProducing = await nextResult.ConfigureAwait(false);
 
                 while (results.Reader.TryRead(out ImageJobResult result))
                 {
