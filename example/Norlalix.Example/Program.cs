@@ -60,6 +60,8 @@ await foreach (var batchEvent in engine.RunAsync(job, CancellationToken.None))
         Console.WriteLine(
             $"{results.Count} files: {results.Count(r => r.Status == ProcessStatus.Saved)} saved, " +
             $"{results.Count(r => r.Status == ProcessStatus.Kept)} kept, " +
+            $"{results.Count(r => r.Status == ProcessStatus.OverTarget)} over target, " +
+            $"{results.Count(r => r.Status == ProcessStatus.Larger)} larger, " +
             $"{results.Count(r => r.Status == ProcessStatus.Failed)} failed; " +
             $"{ByteSize.Format(results.Sum(r => r.OriginalBytes))} -> {ByteSize.Format(results.Sum(r => r.OutputBytes))} " +
             $"in {completed.Elapsed.TotalSeconds:0.0} s");
