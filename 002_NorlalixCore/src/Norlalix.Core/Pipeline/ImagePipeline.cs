@@ -93,10 +93,10 @@ public sealed class ImagePipeline : IImagePipeline
             {
                 return await RunAsync(source, job, started, cancellationToken).ConfigureAwait(false);
             }
-            catch (MultiFrameImageException)
+            catch (MultiFrameImageException exception)
             {
                 // The copy is inside the outer try, so a failed write is a failed row here too.
-                return await PassthroughAsync(source, job, started, "Animated and multi-page images are copied unchanged.", cancellationToken).ConfigureAwait(false);
+                return await PassthroughAsync(source, job, started, exception.Message, cancellationToken).ConfigureAwait(false);
             }
         }
         catch (OperationCanceledException)
