@@ -14,8 +14,8 @@ if [ ${#missing[@]} -gt 0 ]; then
     apt-get install -y --no-install-recommends "${missing[@]}"
 fi
 
-dotnet build 002_NorlalixCore/Norlalix.Core.csproj
+dotnet build Norlalix.Core/Norlalix.Core.csproj
 dotnet build example/Norlalix.Example/Norlalix.Example.csproj
-dotnet test 002_NorlalixCore/tests/Norlalix.Core.Tests/Norlalix.Core.Tests.csproj | tee /tmp/norlalix-test.log
+dotnet test Norlalix.Core/tests/Norlalix.Core.Tests/Norlalix.Core.Tests.csproj | tee /tmp/norlalix-test.log
 summary=$(grep -Eo 'Failed: +[0-9]+, Passed: +[0-9]+' /tmp/norlalix-test.log | tail -n 1)
 echo "$(echo "$summary" | grep -Eo 'Passed: +[0-9]+' | grep -Eo '[0-9]+') passed, $(echo "$summary" | grep -Eo 'Failed: +[0-9]+' | grep -Eo '[0-9]+') failed"
