@@ -299,6 +299,7 @@ public sealed class JobSettingsViewModel : ObservableBase
             if (Set(ref _customQuality, Math.Clamp(value, 1, 100)))
             {
                 Raise(nameof(CustomQualityNumber));
+                Raise(nameof(CompressLabel));
             }
         }
     }
@@ -650,9 +651,11 @@ public sealed class JobSettingsViewModel : ObservableBase
         }
     }
 
+    /// <summary>The setup page's "Save to" position; its list has no entry for replacing the
+    /// originals, which only the confirmed sidebar choice sets, so that mode selects none.</summary>
     public int DestinationIndex
     {
-        get => (int)DestinationMode;
+        get => DestinationMode == OutputMode.InPlace ? -1 : (int)DestinationMode;
         set
         {
             if (Enum.IsDefined(typeof(OutputMode), value))
@@ -668,7 +671,13 @@ public sealed class JobSettingsViewModel : ObservableBase
     public string? DestinationFolder
     {
         get => _destinationFolder;
-        set => Set(ref _destinationFolder, value);
+        set
+        {
+            if (Set(ref _destinationFolder, value))
+            {
+                Raise(nameof(DestinationLabel));
+            }
+        }
     }
 
     public bool KeepFolderStructure
