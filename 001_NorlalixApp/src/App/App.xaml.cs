@@ -41,12 +41,10 @@ public partial class App : Application
 
         instance.Activated += OnInstanceActivated;
 
-        var services = AppServices.Create();
+        AppServices.Create();
         _window = new MainWindow();
         var paths = ExtractPaths(AppInstance.GetCurrent().GetActivatedEventArgs());
         _window.Activate();
-
-        _ = services.RefreshCapabilitiesAsync(CancellationToken.None);
 
         if (paths.Count > 0)
         {
@@ -311,6 +309,9 @@ internal sealed class AppServices
         var engine = new BatchEngine(sources, pipeline, capabilities, log);
 
         var services = new AppServices(catalog, log, capabilities, pipeline, engine, sources);
+        // The probe (a look at the installed codecs) ends before the settings list the output
+        // formats, which offer AVIF only where it decodes.
+        services.RefreshCapabilitiesAsync(CancellationToken.None).GetAwaiter().GetResult();
         services.Settings.Reset(catalog, capabilities);
         Current = services;
         return services;

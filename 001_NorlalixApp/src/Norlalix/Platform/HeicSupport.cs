@@ -48,16 +48,20 @@ public sealed class HeicSupport : IDecoderCapabilities
     {
         var formats = BaselineFormats().ToHashSet();
 
-        try
+        // HEIC and AVIF each need a codec extension from the Store.
+        foreach (ImageFormat format in new[] { ImageFormat.Heic, ImageFormat.Avif })
         {
-            if (await CanDecodeHeicAsync(cancellationToken).ConfigureAwait(false))
+            try
             {
-                formats.Add(ImageFormat.Heic);
+                if (await CanDecodeAsync(format, cancellationToken).ConfigureAwait(false))
+                {
+                    formats.Add(format);
+                }
             }
-        }
-        catch (Exception exception) when (exception is not OperationCanceledException)
-        {
-            // A probe that fails the wrong way just leaves HEIC out.
+            catch (Exception exception) when (exception is not OperationCanceledException)
+            {
+                // A probe that fails the wrong way just leaves the format out.
+            }
         }
 
         lock (_gate)
@@ -66,19 +70,19 @@ public sealed class HeicSupport : IDecoderCapabilities
         }
     }
 
-    private static Task<bool> CanDecodeHeicAsync(CancellationToken cancellationToken)
+    private static Task<bool> CanDecodeAsync(ImageFormat format, CancellationToken cancellationToken)
     {
         cancellationToken.ThrowIfCancellationRequested();
 
-        // Looks for any installed decoder that claims one of the HEIC file
+        // Looks for any installed decoder that claims one of the format's file
         // extensions.
-        IReadOnlyList<string> heic = ImageFormatInfo.Extensions(ImageFormat.Heic);
+        IReadOnlyList<string> extensions = ImageFormatInfo.Extensions(format);
 
         foreach (BitmapCodecInformation decoder in BitmapDecoder.GetDecoderInformationEnumerator())
         {
             foreach (string extension in decoder.FileExtensions)
             {
-                foreach (string candidate in heic)
+                foreach (string candidate in extensions)
                 {
                     if (string.Equals(extension, candidate, StringComparison.OrdinalIgnoreCase))
                     {
