@@ -83,8 +83,6 @@ public sealed partial class MainWindow : Window
         ContentFrame.Navigate(typeof(JobSetupPage), AppServices.Current);
     }
 
-    internal void ClearProgress() => Taskbar.SetState(TaskbarProgressState.None);
-
     internal void ShowIdle()
     {
         _batchName = string.Empty;

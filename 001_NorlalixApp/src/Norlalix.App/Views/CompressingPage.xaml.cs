@@ -190,7 +190,7 @@ public sealed partial class CompressingPage : Page
         }
         finally
         {
-            _cancellation?.Dispose();
+            // Not disposed: the view model and OnNavigatedFrom may still cancel it on the UI thread.
             _cancellation = null;
         }
     }
@@ -248,10 +248,6 @@ public sealed partial class CompressingPage : Page
 
         var failedCount = completed.Results.Count(result => result.Status == ProcessStatus.Failed);
         Taskbar?.SetState(failedCount > 0 ? TaskbarProgressState.Error : TaskbarProgressState.None);
-        if ((App.Current as App)?.Window is MainWindow window)
-        {
-            window.ClearProgress();
-        }
 
         var results = new BatchCompleteViewModel { Settings = AppServices.Current!.Settings };
         results.ApplyTotals(completed.Results);

@@ -75,7 +75,7 @@ public sealed partial class AdvancedDialog : ContentDialog
     private void BuildEncoders()
     {
         Encoders.Children.Clear();
-        var encoders = new[] { ImageFormat.Jpeg, ImageFormat.Png, ImageFormat.Webp, ImageFormat.Tiff };
+        var encoders = new[] { ImageFormat.Jpeg, ImageFormat.Png, ImageFormat.Webp, ImageFormat.Avif };
         foreach (var format in encoders)
         {
             var row = new Grid();
