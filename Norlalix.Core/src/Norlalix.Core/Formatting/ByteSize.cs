@@ -29,7 +29,7 @@ public static class ByteSize
     {
         culture ??= CultureInfo.CurrentCulture;
 
-        var sign = bytes < 0 ? char.ConvertFromUtf32(0x2212) : string.Empty;
+        var sign = bytes < 0 ? MinusSign.ToString() : string.Empty;
         var magnitude = Math.Abs(bytes);
 
         (double Amount, string Unit) tier = magnitude switch
