@@ -16,7 +16,7 @@ public sealed partial class CompressionDialog : ContentDialog
     private string _openedWithPresetId = string.Empty;
     private int _openedWithQuality;
     private double _openedWithTargetValue;
-    private int _openedWithTargetUnit;
+    private ByteUnit _openedWithTargetUnit;
 
     /// <summary>The dialog's view model, exposed so the generated x:Bind
     /// call sites can reach it as dataRoot.ViewModel.</summary>
@@ -47,7 +47,7 @@ public sealed partial class CompressionDialog : ContentDialog
         _openedWithPresetId = settings.PresetId;
         _openedWithQuality = settings.CustomQuality;
         _openedWithTargetValue = settings.TargetSizeValue;
-        _openedWithTargetUnit = settings.TargetSizeUnitIndex;
+        _openedWithTargetUnit = settings.TargetSizeUnit;
 
         // Opening the dialog already selects the mode this card represents, so
         // the radio group opens on the right row without the caller handling
@@ -160,15 +160,15 @@ public sealed partial class CompressionDialog : ContentDialog
         }
     }
 
-    private void OnChip50Kb(object sender, RoutedEventArgs e) => SetTarget(50, 0);
-    private void OnChip200Kb(object sender, RoutedEventArgs e) => SetTarget(200, 0);
-    private void OnChip500Kb(object sender, RoutedEventArgs e) => SetTarget(500, 0);
-    private void OnChip1Mb(object sender, RoutedEventArgs e) => SetTarget(1, 1);
+    private void OnChip50Kb(object sender, RoutedEventArgs e) => SetTarget(50, ByteUnit.Kilobytes);
+    private void OnChip200Kb(object sender, RoutedEventArgs e) => SetTarget(200, ByteUnit.Kilobytes);
+    private void OnChip500Kb(object sender, RoutedEventArgs e) => SetTarget(500, ByteUnit.Kilobytes);
+    private void OnChip1Mb(object sender, RoutedEventArgs e) => SetTarget(1, ByteUnit.Megabytes);
 
-    private void SetTarget(double value, int unitIndex)
+    private void SetTarget(double value, ByteUnit unit)
     {
         _settings.Compression = Norlalix.Core.Pipeline.CompressionKind.TargetSize;
-        _settings.TargetSizeUnitIndex = unitIndex;
+        _settings.TargetSizeUnit = unit;
         _settings.TargetSizeValue = value;
         SyncRadios();
     }
@@ -178,7 +178,7 @@ public sealed partial class CompressionDialog : ContentDialog
         _settings.Compression = _openedWith;
         _settings.PresetId = _openedWithPresetId;
         _settings.CustomQuality = _openedWithQuality;
-        _settings.TargetSizeUnitIndex = _openedWithTargetUnit;
+        _settings.TargetSizeUnit = _openedWithTargetUnit;
         _settings.TargetSizeValue = _openedWithTargetValue;
         Hide();
     }
