@@ -16,7 +16,7 @@ public sealed partial class CropPreviewDialog : ContentDialog
     private bool _accepted;
     private double _boxAspect = 1.0;
 
-    public string Title { get; private set; } = string.Empty;
+    public string Heading { get; private set; } = string.Empty;
     public string Caption { get; private set; } = string.Empty;
     public string ConfirmLabel { get; private set; } = "Crop";
     public CropPreviewDialog()
@@ -44,7 +44,7 @@ public sealed partial class CropPreviewDialog : ContentDialog
 
     private async Task PrepareAsync(string path, int boxWidth, int boxHeight, int imageCount)
     {
-        Title = $"Crop to {boxWidth:N0} × {boxHeight:N0}";
+        Heading = $"Crop to {boxWidth:N0} × {boxHeight:N0}";
         ConfirmLabel = imageCount == 1 ? "Crop 1 image" : $"Crop {imageCount:N0} images";
         _boxAspect = boxHeight > 0 ? (double)boxWidth / boxHeight : 1.0;
 
